@@ -86,6 +86,7 @@ public class ActorSounds : MonoBehaviour
 	public void walk(){
 	
 		if (soundPasos != null && !isWalking) {
+			StartCoroutine(coroutineWalk());
 		}
 	}
 	/// <summary>

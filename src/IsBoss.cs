@@ -30,7 +30,8 @@ public class IsBoss : MonoBehaviour
         {
             if (itemLoot != null)
             {
-                
+                GameObject goLoot = RepositoryItems.modeloItemConstruido(itemLoot);
+                goLoot.transform.position = new Vector3(transform.position.x, goLoot.transform.position.y, transform.position.z);
             }
         }
     }

@@ -22,6 +22,7 @@ public static class RepositoryHabilities{
 	/// </summary>
 	public static void cargaHabilidades(List<Habilidad> alHab)
 	{
+		listaHabilidades = alHab;
 		listaHabilidadesSinUsar = alHab.FindAll(i=>i.active);
 		listaHabilidadesUsadas  = new List<Habilidad>();
 	}
