@@ -139,22 +139,26 @@ namespace UnityEngine
 			return list;
 		}
 
-		static void Phase(string message)
+		static void Phase(List<Behaviour> live, string message)
 		{
-			foreach (Behaviour b in Live())
+			foreach (Behaviour b in live)
 				if (b.started && !b.destroyed && b.enabledFlag && b.go.activeInHierarchy) Send(b, message, null);
 		}
 
 		static void RunFrame()
 		{
-			for (List<Behaviour> fresh = Live().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Live().Where(b => !b.started).ToList())
+			List<Behaviour> live = Live();
+			for (List<Behaviour> fresh = live.FindAll(b => !b.started); fresh.Count > 0; fresh = live.FindAll(b => !b.started))
+			{
 				foreach (Behaviour b in fresh)
 				{
 					b.started = true;
 					if (!b.destroyed) Send(b, "Start", null);
 				}
-			Phase("FixedUpdate");
-			Phase("Update");
+				live = Live();
+			}
+			Phase(live, "FixedUpdate");
+			Phase(live, "Update");
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (!coroutines.Contains(co)) continue;
@@ -167,7 +171,7 @@ namespace UnityEngine
 				invokes.Remove(inv);
 				if (!inv.owner.destroyed) Send(inv.owner, inv.method, null);
 			}
-			Phase("LateUpdate");
+			Phase(live, "LateUpdate");
 			for (var due = destroys.Where(d => d.due <= now + Epsilon).ToArray(); due.Length > 0; due = destroys.Where(d => d.due <= now + Epsilon).ToArray())
 				foreach (var d in due)
 				{
