@@ -22,7 +22,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { stopped = true; }
-		public void Resume() { stopped = false; }
 
 		// Re-enabling an agent puts it back on the mesh, no longer stopped.
 		void OnEnable() { stopped = false; }

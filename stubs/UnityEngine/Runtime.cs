@@ -87,14 +87,20 @@ namespace UnityEngine
 			}
 		}
 
+		// OnDisable and no more coroutines for what was active below root, root included.
 		internal static void Deactivated(GameObject root)
 		{
 			foreach (GameObject go in Hierarchy(root).ToArray())
+			{
+				bool wasActive = true;
+				for (Transform t = go.transform; t != root.transform; t = t.parent) wasActive &= t.gameObject.active;
+				if (!wasActive) continue;
 				foreach (Component c in go.components.ToArray())
 				{
 					if (c is Behaviour b && b.awoken && b.enabledFlag) Send(c, "OnDisable", null);
 					coroutines.RemoveAll(r => r.owner == c);
 				}
+			}
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
@@ -127,7 +133,6 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, now + time)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && i.method == method); }
 
 		static List<Behaviour> Live()
 		{

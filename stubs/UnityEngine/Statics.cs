@@ -10,16 +10,13 @@ namespace UnityEngine
 	{
 		public static float time { get { return (float)Engine.now; } }
 		public static float deltaTime { get { return 0.02f; } }
-		public static int frameCount { get { return Engine.frame; } }
 	}
 
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 
 	public static partial class Debug
