@@ -10,10 +10,7 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		Scenes.Register(args.Length > 0 ? args[0] : "");
-		Application.LoadLevel("loader");
-		for (int i = 0; i < 10 && Application.loadedLevelName != "levelp"; i++) Engine.Step();
-		Scenes.Run(3);
+		Scenes.Start(args.Length > 0 ? args[0] : "");
 		if (Dungeon.niveles == null || GameObject.Find("BuildLevel") == null)
 		{
 			Console.Error.WriteLine("The dungeon was not generated.");

@@ -23,6 +23,15 @@ public static class Scenes
 		Engine.AddScene("level3", () => Level(3));
 	}
 
+	/// <summary>The start: the loader scene, then frames until floor 1 is built.</summary>
+	public static void Start(string seed)
+	{
+		Register(seed);
+		Application.LoadLevel("loader");
+		for (int i = 0; i < 10 && Application.loadedLevelName != "levelp"; i++) Engine.Step();
+		Run(2);
+	}
+
 	public static void Run(int frames)
 	{
 		for (int i = 0; i < frames; i++) Engine.Step();

@@ -4,16 +4,13 @@ using Xunit;
 // The engine's scene is static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the game as the example does: the loader scene, then floor 1 built.</summary>
+/// <summary>Starts the game as the example does.</summary>
 static class Juego
 {
 	public static void Nivel1(string seed = "42")
 	{
 		Engine.Reset();
-		Scenes.Register(seed);
-		Application.LoadLevel("loader");
-		for (int i = 0; i < 10 && Application.loadedLevelName != "levelp"; i++) Engine.Step();
-		Scenes.Run(2);
+		Scenes.Start(seed);
 	}
 
 	public static GameObject Player { get { return GameObject.Find("player"); } }

@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Console.Error.WriteLine(e); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { lastRay = new Ray(start, dir); lastRay.direction = dir; }
+		public static void DrawRay(Vector3 start, Vector3 dir) { lastRay = new Ray { origin = start, direction = dir }; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Q = 113 }
