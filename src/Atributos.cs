@@ -25,6 +25,11 @@ public class Atributos : MonoBehaviour
 	/// </summary>
 	public void setSaludActual(float salud)
 	{
+		ActorSounds actorSounds = GetComponent<ActorSounds>();
+		if (salud < saludActual && actorSounds != null)
+		{
+			actorSounds.recibeDano();
+		}
 		saludActual = salud;
 		if (gameObject.CompareTag("Player"))
 		{

@@ -31,6 +31,11 @@ public class HandleUI : MonoBehaviour
 		UILogic.resetHandle();
 	}
 
+	void Start()
+	{
+		updateHealth();
+	}
+
 	public void updateHealth()
 	{
 		Atributos atrib = GameObject.Find("player").GetComponent<Atributos>();

@@ -94,7 +94,7 @@ public class IAEnemigoCobarde : MonoBehaviour
     {
         if ((this.state != States.MUERTE) && (newState == States.MUERTE))
         {
-            morir();
+            StartCoroutine("morir");
         }
         if ((this.state == States.IDLE) || (this.state == States.AGRESIVO))
         {
@@ -118,7 +118,7 @@ public class IAEnemigoCobarde : MonoBehaviour
         {
             if (newState == States.HUIR)
             {
-                golpear();
+                StartCoroutine("golpear");
             }
         }
         this.state = newState;

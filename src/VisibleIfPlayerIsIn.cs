@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// On the room prefab: its blocks, and the neighbours' blocks seen from inside, slide in while the
@@ -8,6 +9,10 @@ public class VisibleIfPlayerIsIn : MonoBehaviour {
 
 	// Set by BuildLevel after instantiation: the room starts shown.
 	public bool def;
+
+	// The room the Player entered last. Walking through a door it touches the new room's trigger
+	// before it leaves the old one's, so a room it leaves leaves that room's blocks alone.
+	private static VisibleIfPlayerIsIn salaDelPlayer;
 
 	void Start()
 	{
@@ -26,6 +31,7 @@ public class VisibleIfPlayerIsIn : MonoBehaviour {
 	{
 		if(other.gameObject.CompareTag("Player"))
 		{
+			salaDelPlayer = this;
 			mueveBloques(true, other.transform.position);
 		}
 	}
@@ -40,14 +46,28 @@ public class VisibleIfPlayerIsIn : MonoBehaviour {
 
 	private void mueveBloques(bool mostrar, Vector3 posicionPlayer)
 	{
-		foreach(AnimCube ac in GetComponentsInChildren<AnimCube>())
+		List<AnimCube> seQuedan = new List<AnimCube>();
+		if(!mostrar && salaDelPlayer != null && salaDelPlayer != this)
 		{
-			mueve(ac, mostrar, posicionPlayer);
+			seQuedan = salaDelPlayer.bloques();
 		}
+		foreach(AnimCube ac in bloques())
+		{
+			if(!seQuedan.Contains(ac))
+			{
+				mueve(ac, mostrar, posicionPlayer);
+			}
+		}
+	}
+
+	private List<AnimCube> bloques()
+	{
+		List<AnimCube> lista = new List<AnimCube>(GetComponentsInChildren<AnimCube>());
 		foreach(GameObject go in GetComponent<RoomBlocker>().bloquesDeFueraVisibles)
 		{
-			mueve(go.GetComponent<AnimCube>(), mostrar, posicionPlayer);
+			lista.Add(go.GetComponent<AnimCube>());
 		}
+		return lista;
 	}
 
 	private void mueve(AnimCube ac, bool mostrar, Vector3 posicionPlayer)

@@ -43,6 +43,8 @@ public class AITests
 		P.position = inicio + new Vector3(3, 0, 0);
 		Scenes.Run(1);
 		Assert.Equal(IAEnemigoCobarde.States.HUIR, c.state);
+		// golpear: a hit sound as it flees.
+		Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip.name.StartsWith("golpe"));
 		P.position = lejos;
 		Scenes.Run(250);
 		Assert.Equal(IAEnemigoCobarde.States.IDLE, c.state);

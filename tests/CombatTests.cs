@@ -12,12 +12,15 @@ public class CombatTests
 		GameObject player = Juego.Player;
 		GameObject jefe = Object.FindObjectOfType<IsBoss>().gameObject;
 		GameObject enemigo = (GameObject)Object.Instantiate(Scenes.enemigoBase);
+		// ActorSounds finds its sources in Start.
+		Scenes.Run(1);
 		// Player: 20 + Lerp(0,20,2/5)*3 = 44, minus the boss's defence 1; x1.5 when critical
 		bool critico = CombatLogic.hit(player, jefe);
 		Assert.Equal(200 - (critico ? 64.5f : 43f), At(jefe).getSaludActual(), 3);
 		// Enemy: 5 + 4 = 9, minus 2*3 of the player's defence, but never below the base 5
 		critico = CombatLogic.hit(enemigo, player);
 		Assert.Equal(100 - (critico ? 7.5f : 5f), At(player).getSaludActual(), 3);
+		Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip.name == "dano" && s.transform.position == player.transform.position);
 		CombatLogic.hit(player, enemigo);
 		Assert.Equal(0, At(enemigo).getSaludActual());
 		Assert.Equal(0.5f, CombatLogic.getCoolDownGolpe(player), 3);
@@ -104,6 +107,7 @@ public class CombatTests
 		Juego.Nivel1();
 		Atributos at = At(Juego.Player);
 		UIProgressBar barra = Object.FindObjectOfType<HandleUI>().barraSalud;
+		Assert.Equal(1, barra.value);
 		at.addSalud(-40);
 		Assert.Equal(0.6f, barra.value, 3);
 		at.addSalud(70);

@@ -62,6 +62,19 @@ public class LevelTests
 				Assert.Equal(tipo, mp.tipo);
 				Assert.Same(mp.materiales[tipo], mp.GoCube1.GetComponent<Renderer>().material);
 			}
+		// Enemies and details are read as [x, z], the floor as [z, x]: none stands on a hole or a column.
+		var mapas = Enumerable.Range(1, Config.tileCount).Select(n => Config.tileNameBase + n)
+			.Concat(Enumerable.Range(1, Config.tileEnemyCount).Select(n => Config.tileEnemyNameBase + n))
+			.Concat(Enumerable.Range(1, Config.tileFloorCount).Select(n => Config.tileFloorNameBase + n))
+			.Concat(new[] { Config.tileSpecialBoss, Config.tileSpecialHab, Config.tileSpecialItem });
+		foreach (string mapa in mapas)
+			foreach (string capa in new[] { TMXReader.ENEMIES, TMXReader.DETAILS })
+			{
+				int[,] piso = TMXReader.getMap(mapa, TMXReader.FLOOR), m = TMXReader.getMap(mapa, capa);
+				for (int x = 0; x < 15; x++)
+					for (int z = 0; z < 15; z++)
+						Assert.True(m[x, z] == 0 || piso[z, x] == 0 || piso[z, x] == TMXReader.bloqueEspecial, mapa + " " + capa);
+			}
 		// tile1: 4 holes, 2 columns.
 		roomBuilder rb = ((GameObject)Object.Instantiate(Scenes.room)).GetComponent<roomBuilder>();
 		rb.resourceFloorMap = "tile1";
@@ -88,21 +101,30 @@ public class LevelTests
 		Assert.All(Puertas(s), c => Assert.False(c.enabled));
 	}
 
+	static AnimCube[] Bloques(GameObject g) => Cubos(g).Concat(g.GetComponent<RoomBlocker>().bloquesDeFueraVisibles.Select(b => b.GetComponent<AnimCube>())).ToArray();
+	static bool Visible(AnimCube c) => c.GetComponent<MeshRenderer>().enabled && c.transform.position == c.positionDefault;
+
 	[Fact]
 	public void BloquesVisiblesMientrasElJugadorEstaDentro()
 	{
 		Juego.Nivel1();
 		foreach (RoomEnemyControl e in Object.FindObjectsOfType<RoomEnemyControl>()) Object.Destroy(e.gameObject);
-		Assert.All(Cubos(Sala(Una(Room.TIPO_SALA_START))), c => Assert.True(c.GetComponent<MeshRenderer>().enabled && c.transform.position == c.positionDefault));
-		GameObject s = Sala(Una(Room.TIPO_SALA_ITEM));
-		Assert.All(Cubos(s), c => Assert.False(c.GetComponent<MeshRenderer>().enabled));
-		Juego.Player.transform.position = s.transform.position - new Vector3(7, -1.5f, 7);
-		Juego.Toca(s);
+		Room r = Una(Room.TIPO_SALA_START);
+		Vector2 paso = r.DoorN ? new Vector2(0, 1) : r.DoorS ? new Vector2(0, -1) : r.DoorE ? new Vector2(1, 0) : new Vector2(-1, 0);
+		GameObject inicio = Sala(r), vecina = Sala(Dungeon.niveles[0].rooms.First(v => v.position == r.position + paso));
+		Assert.All(Cubos(inicio), c => Assert.True(Visible(c)));
+		Assert.All(Cubos(vecina), c => Assert.False(c.GetComponent<MeshRenderer>().enabled));
+		// Through the door, Unity sends the new room's Enter before the old room's Exit.
+		Juego.Toca(vecina);
+		Juego.Toca(inicio, "OnTriggerExit");
 		Scenes.Run(1000);
-		Assert.All(Cubos(s), c => Assert.True(c.GetComponent<MeshRenderer>().enabled && c.transform.position == c.positionDefault));
-		Juego.Toca(s, "OnTriggerExit");
+		Assert.All(Bloques(vecina), c => Assert.True(Visible(c)));
+		// And back, in the other order.
+		Juego.Toca(vecina, "OnTriggerExit");
+		Juego.Toca(inicio);
 		Scenes.Run(1000);
-		Assert.All(Cubos(s), c => Assert.False(c.GetComponent<MeshRenderer>().enabled || c.transform.position != c.positionHidden));
+		Assert.All(Bloques(inicio), c => Assert.True(Visible(c)));
+		Assert.All(Cubos(vecina).Except(Bloques(inicio)), c => Assert.False(c.GetComponent<MeshRenderer>().enabled || c.transform.position != c.positionHidden));
 	}
 
 	[Fact]

@@ -146,6 +146,11 @@ public class UITests
 		UIStorageSlot bolsa = new GameObject("bolsa").AddComponent<UIStorageSlot>();
 		bolsa.storage = bolsa.gameObject.AddComponent<UIItemStorage>();
 		bolsa.slot = 2;
+		InvGameItem escudo = new InvGameItem(3, new InvBaseItem { slot = InvBaseItem.Slot.Shield });
+		UIItemSlot.heldItem = escudo;
+		ranura.SendMessage("OnClick");
+		Assert.Same(escudo, UIItemSlot.heldItem);
+		Assert.Same(a, eq.GetItem(Arma));
 		UIItemSlot.heldItem = b;
 		ranura.SendMessage("OnClick");
 		Assert.Same(b, eq.GetItem(Arma));

@@ -11,8 +11,10 @@ public class InvEquipment : MonoBehaviour
 	}
 
 	// Puts item in slot, shows its model on the attachment points of that slot, returns what was there.
+	// An item of another slot, or any item for slot None, is handed back and nothing changes.
 	public InvGameItem Replace(InvBaseItem.Slot slot, InvGameItem item)
 	{
+		if (item != null && (slot == InvBaseItem.Slot.None || item.baseItem.slot != slot)) return item;
 		InvGameItem prev = mItems[(int)slot];
 		mItems[(int)slot] = item;
 		GameObject prefab = (item != null) ? item.baseItem.attachment : null;
