@@ -13,7 +13,8 @@ public static class Scenes
 	public static AudioMixerSnapshot snapDefault, snapDefaultPause, snapBoss, snapBossPause;
 	public static AudioClip musicaFondo, sonidoAmbiental;
 
-	/// <summary>Makes the prefabs and registers the scenes: "loader", then one scene a floor.</summary>
+	/// <summary>Makes the prefabs and registers the scenes: "loader", one scene a floor, then the
+	/// main menu and the intro.</summary>
 	public static void Register(string seed)
 	{
 		MakePrefabs();
@@ -21,6 +22,8 @@ public static class Scenes
 		Engine.AddScene("levelp", () => Level(1));
 		Engine.AddScene("level2", () => Level(2));
 		Engine.AddScene("level3", () => Level(3));
+		Engine.AddScene("menuMain", MenuMain);
+		Engine.AddScene("intro", Intro);
 	}
 
 	/// <summary>The start: the loader scene, then frames until floor 1 is built.</summary>
@@ -110,7 +113,8 @@ public static class Scenes
 	{
 		GameObject go = Prefab(name);
 		go.tag = "Enemy";
-		go.transform.position = new Vector3(0, 1, 0);
+		// Rooms sit at y -0.5: placed in one, an enemy stands at the player's height.
+		go.transform.position = new Vector3(0, 1.5f, 0);
 		go.AddComponent<NavMeshAgent>().stoppingDistance = 1.5f;
 		go.AddComponent<NavMeshObstacle>();
 		go.AddComponent<Animator>();
@@ -207,6 +211,23 @@ public static class Scenes
 		mc.clipStartBossMusic = Clip("bossInicio", 3);
 		mc.clipLoopBossMusic = Clip("bossBucle", 20);
 		mc.clipEndBossMusic = Clip("bossFin", 2);
+	}
+
+	/// <summary>The main menu: its play button loads the intro.</summary>
+	static void MenuMain()
+	{
+		Obj("botonJugar", null, typeof(RnMUI_LoadScene)).GetComponent<RnMUI_LoadScene>().sceneName = "intro";
+	}
+
+	/// <summary>The intro: a few seconds of movie on a screen, then the game.</summary>
+	static void Intro()
+	{
+		MovieTexture pelicula = new MovieTexture();
+		pelicula.SetDuration(5);
+		GameObject pantalla = Obj("pantalla", null, typeof(MeshRenderer), typeof(AudioSource));
+		pantalla.GetComponent<MeshRenderer>().material = new Material { name = "intro", mainTexture = pelicula };
+		pantalla.GetComponent<AudioSource>().clip = Clip("intro", 5);
+		pantalla.AddComponent<VideoScript>().fadeCanvas = fadeCanvas;
 	}
 
 	static void Level(int level)

@@ -77,15 +77,20 @@ public class AITests
 		b.SendMessage("invokeFromAnimator");
 		Assert.Equal(3, rb.enemyCount);
 		Assert.Equal(3, Object.FindObjectsOfType<RoomEnemyControl>().Count(r => r.room == sala));
-		P.position = b.transform.position + new Vector3(1.5f, 0, 0);
-		Scenes.Run(1);
+		// It walks up to the player, where the scene put him; the host plays each summon's animation.
+		for (int i = 0; i < 10000 && b.state != IABoss01.States.GOLPEA; i++)
+		{
+			if (b.state == IABoss01.States.INVOCAR) b.SendMessage("invokeFromAnimator");
+			Engine.Step();
+		}
 		Assert.Equal(IABoss01.States.GOLPEA, b.state);
 		float antes = Salud();
 		b.SendMessage("pegaGolpeConRetardo");
 		Assert.True(Salud() < antes);
 		vida.setSaludActual(80);
+		int cuenta = rb.enemyCount;
 		b.SendMessage("invokeFromAnimator");
-		Assert.Equal(6, rb.enemyCount);
+		Assert.Equal(cuenta + 3, rb.enemyCount);
 		vida.setSaludActual(0);
 		Scenes.Run(1);
 		MusicController mc = Object.FindObjectOfType<MusicController>();

@@ -150,12 +150,20 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void JugadorMuertoCargaElMenu()
+	public void JugadorMuertoCargaElMenuYSuBotonLaIntroYEstaElJuego()
 	{
 		Juego.Nivel1();
-		Engine.AddScene("menuMain", () => { });
 		At(Juego.Player).setSaludActual(0);
 		Scenes.Run(60);
 		Assert.Equal("menuMain", Application.loadedLevelName);
+		Object.FindObjectOfType<RnMUI_LoadScene>().LoadScene();
+		Scenes.Run(1);
+		Assert.Equal("intro", Application.loadedLevelName);
+		// Five seconds of movie, then two of white fade.
+		Scenes.Run(350);
+		Assert.Equal("intro", Application.loadedLevelName);
+		Scenes.Run(10);
+		Assert.Equal("levelp", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("BuildLevel"));
 	}
 }
