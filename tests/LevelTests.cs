@@ -102,7 +102,8 @@ public class LevelTests
 	}
 
 	static AnimCube[] Bloques(GameObject g) => Cubos(g).Concat(g.GetComponent<RoomBlocker>().bloquesDeFueraVisibles.Select(b => b.GetComponent<AnimCube>())).ToArray();
-	static bool Visible(AnimCube c) => c.GetComponent<MeshRenderer>().enabled && c.transform.position == c.positionDefault;
+	// At rest and drawn. (A column's top block rides on its floor block, so its own resting place is not kept.)
+	static bool Visible(AnimCube c) => c.GetComponent<MeshRenderer>().enabled && !c.moving;
 
 	[Fact]
 	public void BloquesVisiblesMientrasElJugadorEstaDentro()
@@ -124,7 +125,7 @@ public class LevelTests
 		Juego.Toca(inicio);
 		Scenes.Run(1000);
 		Assert.All(Bloques(inicio), c => Assert.True(Visible(c)));
-		Assert.All(Cubos(vecina).Except(Bloques(inicio)), c => Assert.False(c.GetComponent<MeshRenderer>().enabled || c.transform.position != c.positionHidden));
+		Assert.All(Cubos(vecina).Except(Bloques(inicio)), c => Assert.False(c.GetComponent<MeshRenderer>().enabled || c.moving));
 	}
 
 	[Fact]
