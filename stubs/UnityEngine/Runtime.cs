@@ -277,7 +277,8 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion rotation, bool placed)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			var map = new Dictionary<object, object>(new SameObject());
+			// Keys are engine objects, whose Equals is by reference.
+			var map = new Dictionary<object, object>();
 			var pairs = new List<(Component from, Component to)>();
 			GameObject copy = CopyObject(source, null, map, pairs);
 			foreach (var (from, to) in pairs)
@@ -317,13 +318,6 @@ namespace UnityEngine
 			foreach (Transform child in src.transform)
 				CopyObject(child.gameObject, g.transform, map, pairs);
 			return g;
-		}
-
-		// Compares by reference, whatever Equals the objects define.
-		class SameObject : IEqualityComparer<object>
-		{
-			public new bool Equals(object a, object b) { return ReferenceEquals(a, b); }
-			public int GetHashCode(object o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
 		}
 
 		static readonly object Skip = new object();
