@@ -46,10 +46,10 @@ public class VisibleIfPlayerIsIn : MonoBehaviour {
 
 	private void mueveBloques(bool mostrar, Vector3 posicionPlayer)
 	{
-		List<AnimCube> seQuedan = new List<AnimCube>();
+		HashSet<AnimCube> seQuedan = new HashSet<AnimCube>();
 		if(!mostrar && salaDelPlayer != null && salaDelPlayer != this)
 		{
-			seQuedan = salaDelPlayer.bloques();
+			seQuedan.UnionWith(salaDelPlayer.bloques());
 		}
 		foreach(AnimCube ac in bloques())
 		{
