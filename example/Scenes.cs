@@ -222,12 +222,20 @@ public static class Scenes
 	/// <summary>The intro: a few seconds of movie on a screen, then the game.</summary>
 	static void Intro()
 	{
+		Pantalla(5, fadeCanvas);
+	}
+
+	/// <summary>A screen playing a movie of that length, with its sound, through VideoScript.</summary>
+	public static VideoScript Pantalla(float segundos, GameObject fundido)
+	{
 		MovieTexture pelicula = new MovieTexture();
-		pelicula.SetDuration(5);
+		pelicula.SetDuration(segundos);
 		GameObject pantalla = Obj("pantalla", null, typeof(MeshRenderer), typeof(AudioSource));
 		pantalla.GetComponent<MeshRenderer>().material = new Material { name = "intro", mainTexture = pelicula };
-		pantalla.GetComponent<AudioSource>().clip = Clip("intro", 5);
-		pantalla.AddComponent<VideoScript>().fadeCanvas = fadeCanvas;
+		pantalla.GetComponent<AudioSource>().clip = Clip("intro", segundos);
+		VideoScript video = pantalla.AddComponent<VideoScript>();
+		video.fadeCanvas = fundido;
+		return video;
 	}
 
 	static void Level(int level)

@@ -73,13 +73,7 @@ public class SceneryTests
 		GameObject fundido = Engine.Prefab(new GameObject("fade"));
 		fundido.AddComponent<Image>();
 		fundido.AddComponent<FadeImageUI>();
-		MovieTexture peli = new MovieTexture();
-		peli.SetDuration(segundos);
-		GameObject go = new GameObject("video");
-		go.AddComponent<MeshRenderer>().material = new Material { mainTexture = peli };
-		go.AddComponent<AudioSource>().clip = Scenes.Clip("intro", segundos);
-		VideoScript v = go.AddComponent<VideoScript>();
-		v.fadeCanvas = fundido;
+		VideoScript v = Scenes.Pantalla(segundos, fundido);
 		Engine.Step();
 		return v;
 	}
