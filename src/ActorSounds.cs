@@ -85,7 +85,7 @@ public class ActorSounds : MonoBehaviour
 
 	public void walk(){
 	
-		if (soundPasos != null && !isWalking) {
+		if (soundPasos != null && audiosourcePasos != null && !isWalking) {
 			StartCoroutine(coroutineWalk());
 		}
 	}
@@ -116,7 +116,7 @@ public class ActorSounds : MonoBehaviour
 	}
 	public void recibeDano(){
 	
-		if (soundRecibeDano != null) {
+		if (soundRecibeDano != null && audiosourceRecibeDano != null) {
 			float pitchActual = audiosourceRecibeDano.pitch;
 
 			// Random pitch from 0.8 to 1.2 varies repeated hits; the shared source keeps its
@@ -145,7 +145,7 @@ public class ActorSounds : MonoBehaviour
 	}
 
 	public void dispara(){
-		if (soundDispara != null) {
+		if (soundDispara != null && audiosourceDisparo != null) {
 
 			float pitchActual = audiosourceDisparo.pitch;
 
@@ -165,7 +165,7 @@ public class ActorSounds : MonoBehaviour
 	public void stop(){
 		isWalking = false;
 
-		audiosourcePasos.Stop ();
+		if (audiosourcePasos != null) audiosourcePasos.Stop ();
 
 		StopAllCoroutines ();
 

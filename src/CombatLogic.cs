@@ -119,7 +119,7 @@ public static class CombatLogic
     {
         // retValue es el daño que el golpe restara al que recibe, es decir al jugador.
 
-        float retValue = Mathf.Clamp(afDamage - Mathf.Lerp(0, CombatLogic.maxRestaPorDefensa, aaGO2.getDefensa() / CombatLogic.maxRestaPorDefensa) * alpha, minimo, afDamage);
+        float retValue = Mathf.Clamp(afDamage - Mathf.Lerp(0, CombatLogic.maxRestaPorDefensa, aaGO2.getDefensa() / CombatLogic.maxRestaPorDefensaAlNivel) * alpha, minimo, afDamage);
 
         return retValue;
     }

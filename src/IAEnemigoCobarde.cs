@@ -78,7 +78,7 @@ public class IAEnemigoCobarde : MonoBehaviour
             }
         }
         //Estado huir
-        if ((this.state == States.HUIR) && (Vector3.Distance(this.transform.position, destination) <= 0.01))
+        if ((this.state == States.HUIR) && !nma.pathPending && (nma.remainingDistance <= 0.01))
         {
             SwitchState(States.IDLE);
         }

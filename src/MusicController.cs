@@ -79,6 +79,7 @@ public class MusicController : MonoBehaviour {
 			} else {
 				// Once the end clip is over, mixes back to the default snapshot.
 				amSnapDefault.TransitionTo(0.5f);
+				state = BossMusicState.STOP;
 			}
 		}
 	}

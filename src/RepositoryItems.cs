@@ -34,7 +34,7 @@ public static class RepositoryItems{
 		Item _item;
 
 		int aleatorio = RandomLogic.next(0,100);
-		int probabilidadPorItem= 100/(listaItemsUsados.Count+1);
+		int probabilidadPorItem= Math.Max(1, 100/(listaItemsUsados.Count+1));
 		int nivel = aleatorio/probabilidadPorItem;
 
 		_item = listaItemsSinUsar[RandomLogic.next(0,listaItemsSinUsar.Count)];

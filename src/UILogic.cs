@@ -7,12 +7,12 @@ public static class UILogic
     /// replaced.
     /// </summary>
     private static GameObject goHandleUI = GameObject.Find("HandleUI");
-    private static HandleUI sHandleUI = goHandleUI.GetComponent<HandleUI>();
+    private static HandleUI sHandleUI = goHandleUI != null ? goHandleUI.GetComponent<HandleUI>() : null;
 
     public static void resetHandle()
     {
         goHandleUI = GameObject.Find("HandleUI");
-        sHandleUI = goHandleUI.GetComponent<HandleUI>();
+        sHandleUI = goHandleUI != null ? goHandleUI.GetComponent<HandleUI>() : null;
     }
 
     public static void updateUI ()

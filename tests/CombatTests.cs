@@ -14,10 +14,10 @@ public class CombatTests
 		GameObject enemigo = (GameObject)Object.Instantiate(Scenes.enemigoBase);
 		// ActorSounds finds its sources in Start.
 		Scenes.Run(1);
-		// Player: 20 + Lerp(0,20,2/5)*3 = 44, minus the boss's defence 1; x1.5 when critical
+		// Player: 20 + Lerp(0,20,2/5)*3 = 44, minus Lerp(0,20,1/5) = 4 for the boss's defence 1; x1.5 when critical
 		bool critico = CombatLogic.hit(player, jefe);
-		Assert.Equal(200 - (critico ? 64.5f : 43f), At(jefe).getSaludActual(), 3);
-		// Enemy: 5 + 4 = 9, minus 2*3 of the player's defence, but never below the base 5
+		Assert.Equal(200 - (critico ? 60f : 40f), At(jefe).getSaludActual(), 3);
+		// Enemy: 5 + 4 = 9, minus Lerp(0,20,2/5)*3 = 24 for the player's defence, but never below the base 5
 		critico = CombatLogic.hit(enemigo, player);
 		Assert.Equal(100 - (critico ? 7.5f : 5f), At(player).getSaludActual(), 3);
 		Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.clip.name == "dano" && s.transform.position == player.transform.position);
@@ -104,6 +104,10 @@ public class CombatTests
 	[Fact]
 	public void SaludNoPasaDelMaximo()
 	{
+		// UILogic first used where there is no HandleUI (a fresh copy of the game's assembly): it does nothing.
+		Engine.Reset();
+		System.Reflection.Assembly juego = new System.Runtime.Loader.AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(UILogic).Assembly.Location);
+		juego.GetType("UILogic").GetMethod("updateHealth").Invoke(null, null);
 		Juego.Nivel1();
 		Atributos at = At(Juego.Player);
 		UIProgressBar barra = Object.FindObjectOfType<HandleUI>().barraSalud;

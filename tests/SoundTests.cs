@@ -54,6 +54,14 @@ public class SoundTests
 		a.muere();
 		Assert.Equal("muerte", f[5].clip.name);
 		Assert.True(f[5].isPlaying);
+		// An actor with fewer than six sources stays silent.
+		ActorSounds mudo = new GameObject("mudo").AddComponent<ActorSounds>();
+		mudo.gameObject.AddComponent<AudioSource>();
+		mudo.soundRecibeDano = Scenes.Clip("dano", 1);
+		mudo.soundDispara = Scenes.Clip("disparo", 1);
+		Engine.Step();
+		mudo.recibeDano();
+		mudo.dispara();
 		Assert.Equal(4, Sueltos().Length);
 	}
 

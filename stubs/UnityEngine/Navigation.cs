@@ -22,6 +22,9 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { stopped = true; }
+		// Paths are found at once, straight to the destination.
+		public bool pathPending { get { return false; } }
+		public float remainingDistance { get { return hasTarget ? Vector3.Distance(transform.position, target) : 0; } }
 
 		// Re-enabling an agent puts it back on the mesh, no longer stopped.
 		void OnEnable() { stopped = false; }
