@@ -50,10 +50,10 @@ public class BuildLevel : MonoBehaviour {
 			string tipoString;
 			switch(r.tipo)
 			{
-				case 2: tipoString = "Boss"; break;
-				case 4: tipoString = "Habilidad"; break;
-				case 3: tipoString = "Item"; break;
-				case 1: tipoString = "Start"; break;
+				case Room.TIPO_SALA_BOSS: tipoString = "Boss"; break;
+				case Room.TIPO_SALA_HAB: tipoString = "Habilidad"; break;
+				case Room.TIPO_SALA_ITEM: tipoString = "Item"; break;
+				case Room.TIPO_SALA_START: tipoString = "Start"; break;
 				case -1: tipoString = "Exit"; break;
 				default: tipoString = "Base"; break;
 			}
