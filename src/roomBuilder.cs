@@ -72,7 +72,7 @@ public class roomBuilder : MonoBehaviour {
 
    /// <summary>
    /// The visibility lists and roomBlocker.listDoors are replaced here, so a second build() drops
-   /// references to the cubes made before. The object must carry a RoomBlocker, or line 79 throws.
+   /// references to the cubes made before. The object must carry a RoomBlocker, or initialize throws.
    /// </summary>
    private void initialize() {
 		cubosVisiblesNorteDentro = new List<GameObject>();
@@ -462,7 +462,7 @@ public class roomBuilder : MonoBehaviour {
 		if(zone == WALLW){
 			while(!encontrado && ret < floorSize){
 					int x = floorSize - ret -1;
-					if(floorData[posInt, x] != 1){
+					if(floorData[posInt, x] != TMXReader.bloqueVacio){
 						encontrado = true;
 						ret = x;
 					}else{
@@ -474,7 +474,7 @@ public class roomBuilder : MonoBehaviour {
 		if(zone == WALLS){
 			while(!encontrado && ret < floorSize){
 				int y = floorSize - ret -1;
-				if(floorData[y, posInt] != 1){
+				if(floorData[y, posInt] != TMXReader.bloqueVacio){
 					encontrado = true;
 					ret = y;
 				}else{
@@ -485,7 +485,7 @@ public class roomBuilder : MonoBehaviour {
 
 		if(zone == WALLN){
 			while(!encontrado && ret < floorSize){
-				if(floorData[ret , posInt] != 1){
+				if(floorData[ret , posInt] != TMXReader.bloqueVacio){
 					encontrado = true;
 					if(ret>0){
 						ret --;
@@ -498,7 +498,7 @@ public class roomBuilder : MonoBehaviour {
 
 		if(zone == WALLE){
 			while(!encontrado && ret < floorSize){
-				if(floorData[posInt , ret] != 1){
+				if(floorData[posInt , ret] != TMXReader.bloqueVacio){
 					encontrado = true;
 					if(ret>0){
 						ret --;
@@ -544,7 +544,6 @@ public class roomBuilder : MonoBehaviour {
 
 	void anadeCuboACubosVisiblesDesdeFuera(GameObject cube) {
 		// Anade el cubo a todas las visiones
-		Vector3 p = cube.transform.position;
 		cubosVisiblesNorteDentro.Add(cube);
 		cubosVisiblesSurDentro.Add(cube);
 		cubosVisiblesEsteDentro.Add(cube);
