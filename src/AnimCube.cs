@@ -42,7 +42,7 @@ public class AnimCube : MonoBehaviour {
 		relativeSpeed = speed;
 		// Blocks below ground get the y offset negated and jittered by up to 3 units.
 		// UnityEngine.Random is used here, so the jitter does not follow the dungeon seed.
-		if(transform.position.y < -0)
+		if(transform.position.y < 0)
 		{
 			moveRelative = new Vector3(moveRelative.x, -(moveRelative.y+Random.Range(-3f,3f)), moveRelative.z);
 		}

@@ -45,7 +45,7 @@ public class IABoss01 : MonoBehaviour
         animator = this.GetComponent<Animator>();
         // The first summon can happen half a second after spawning.
         timeParaProximaInvocacion = Time.time + 0.5f;
-        timeStopAction = Time.time + 0.0f;
+        timeStopAction = Time.time;
         RoomEnemyControl room = this.GetComponent<RoomEnemyControl>();
         if (room != null) {
             positionRoom = room.room.transform.position;

@@ -170,7 +170,7 @@ public class IAEnemigoCobarde : MonoBehaviour
         actorSounds.stop();
         // esquiva is cleared so IDLE flees again only when the target comes within 4 units.
         esquiva = false;
-        nma.speed = AtribUtils.getAgentSpeed(atrib.getVelocidad()); ;
+        nma.speed = AtribUtils.getAgentSpeed(atrib.getVelocidad());
         sml.enabled = true;
         atrib.at.resetMultiplicadores();
         animator.SetFloat("velocity", 0.0f);

@@ -21,7 +21,7 @@ public class RnMUI_ProgressBar_Buttons : MonoBehaviour
 		// With 5 steps each click moves 1/(5-1) = 0.25, reaching 0 and 1 in four clicks; without
 		// steps it moves 0.1.
 		if (bar.numberOfSteps > 0)
-			bar.value += 1.0f/((float)(bar.numberOfSteps)-1);
+			bar.value += 1.0f/(bar.numberOfSteps-1);
 		else
 			bar.value += 0.1f;
 	}
@@ -32,7 +32,7 @@ public class RnMUI_ProgressBar_Buttons : MonoBehaviour
 			return;
 
 		if (bar.numberOfSteps > 0)
-			bar.value -= 1.0f/((float)(bar.numberOfSteps)-1);
+			bar.value -= 1.0f/(bar.numberOfSteps-1);
 		else
 			bar.value -= 0.1f;
 	}

@@ -21,7 +21,7 @@ public class RnMUI_Slider_Buttons : MonoBehaviour
 		// Step is 1/(steps-1): 5 steps give 0.25 per click, so four clicks span 0 to 1; otherwise
 		// 0.1.
 		if (bar.numberOfSteps > 0)
-			bar.value += 1.0f/((float)(bar.numberOfSteps)-1);
+			bar.value += 1.0f/(bar.numberOfSteps-1);
 		else
 			bar.value += 0.1f;
 	}
@@ -32,7 +32,7 @@ public class RnMUI_Slider_Buttons : MonoBehaviour
 			return;
 
 		if (bar.numberOfSteps > 0)
-			bar.value -= 1.0f/((float)(bar.numberOfSteps)-1);
+			bar.value -= 1.0f/(bar.numberOfSteps-1);
 		else
 			bar.value -= 0.1f;
 	}
